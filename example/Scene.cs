@@ -62,7 +62,7 @@ public static class Scene
         return "title: " + ui.titleText.text
             + " | help: " + (ui.HlepInfoRawImage.enabled ? ui.HlepInfoRawImage.texture.name : "hidden")
             + " | shows: " + shown + (show.enabled ? " ShowRawImage" : "")
-            + " | error: " + (ui.pwEorrInfoText.enabled ? ui.pwEorrInfoText.text : "none")
+            + " | error: " + (ui.pwEorrInfoText.enabled && GameObject.Find("PwErrorText") != null ? ui.pwEorrInfoText.text : "none")
             + " | made: " + ui.madeRawImage.texture.name + ", pho: " + ui.phoRawImage.texture.name
             + ", rec: " + ui.recRawImage.texture.name + ", save: " + ui.pwSaveImage.texture.name;
     }

@@ -125,7 +125,6 @@ public class UIManagement : MonoBehaviour
             }
             
             pwImputField.text = string.Empty;
-            ChangeSavedImageTexture(pwIsSaved);
 
         }
     }
@@ -443,7 +442,9 @@ public class UIManagement : MonoBehaviour
                 {
                     pwIsSaved = false;
                 }
+                ChangeSavedImageTexture(pwIsSaved);
                 GetVideoPath();
+                StartCoroutine(DownLoadVideo());
             } 
                 else
                      {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using cn.sharerec;
 using com.Fensabex.CardPlay;
+using Microsoft.AspNetCore.Builder;
 using UnityEngine;
 using Vuforia;
 using Xunit;
@@ -11,7 +12,14 @@ using Xunit;
 // The stand-in engine is static: the tests of this one class run one at a time.
 public class JobTests
 {
+    private const string ServerUrl = "http://127.0.0.1:5081";
     private readonly StringWriter output = new StringWriter();
+
+    // The server's host name stays as the code writes it: the proxy setting points it at the stand-in server.
+    static JobTests()
+    {
+        Environment.SetEnvironmentVariable("http_proxy", ServerUrl);
+    }
 
     public JobTests()
     {
@@ -32,6 +40,46 @@ public class JobTests
         Engine.Call(ui, button);
         Engine.Run(0.1f);
         return Scene.Describe(ui);
+    }
+
+    private static UIManagement Type(string code)
+    {
+        UIManagement ui = Start();
+        ui.pwImputField.text = code;
+        Engine.Run(0.1f);
+        return ui;
+    }
+
+    [Fact]
+    public void VideoCodeIsCheckedWithTheServerAndItsVideoDownloaded()
+    {
+        UIManagement ui = Type("123456");
+        Assert.Contains("shows: Background PwPanel Function CardObject | error: 请先登录", Scene.Describe(ui));
+        Assert.Equal("", ui.pwText.text);
+        CardPlayUtil.userId = 7;
+        using (WebApplication server = CardPlayServer.Start(ServerUrl))
+        {
+            Assert.Contains("shows: Background PwPanel Function CardObject | error: 视频密码错误", Scene.Describe(Type("000000")));
+            ui = Type("123456");
+            Assert.Contains("shows: Function CardObject | error: none", Scene.Describe(ui));
+            Assert.EndsWith("save: defualtPwTexture", Scene.Describe(ui));
+            Assert.Equal("http://cardplay-server.example/Upload/Video/card001.mp4", ui.videoURL);
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "card001.mp4")));
+        }
+        Assert.Contains("error: 视频密码错误", Scene.Describe(Type("123456")));
+    }
+
+    [Fact]
+    public void SavedVideoCodeShowsAsSavedWhenTypedAgain()
+    {
+        CardPlayUtil.userId = 7;
+        using (WebApplication server = CardPlayServer.Start(ServerUrl))
+        {
+            Assert.EndsWith("save: savedPwTexture", Press(Type("654321"), "UISavePW"));
+            Assert.EndsWith("save: savedPwTexture", Scene.Describe(Type("654321")));
+            CardPlayUtil.userId = 8;
+            Assert.EndsWith("save: defualtPwTexture", Scene.Describe(Type("654321")));
+        }
     }
 
     [Fact]
