@@ -90,6 +90,7 @@ public class UIManagement : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        DrawAnimation(titles);
         //连接服务器，匹配视频ID密码
         if (pwText.text.Length==6)
         {
@@ -133,7 +134,6 @@ public class UIManagement : MonoBehaviour
 
     void OnGUI()
     {
-        DrawAnimation(titles);
         Shanshuo(); 
 
     }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine and UnityEngine.UI: the members that src/ calls, and the frame loop (Engine)
-// that Unity runs: Start once, then each frame Update, the running coroutines and OnGUI. Nothing is drawn.
+// that Unity runs: Start once, then each frame Update, the running coroutines and OnGUI twice. Nothing is drawn.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,8 +48,12 @@ namespace UnityEngine
                     coroutines.Remove(routine);
                     Resume(routine);
                 }
-                foreach (MonoBehaviour b in behaviours.ToArray())
-                    Call(b, "OnGUI");
+                // As Unity's, OnGUI runs more than once a frame: for the layout, then the repaint.
+                for (int guiEvent = 0; guiEvent < 2; guiEvent++)
+                {
+                    foreach (MonoBehaviour b in behaviours.ToArray())
+                        Call(b, "OnGUI");
+                }
                 Thread.Sleep(20);
                 Time.time += FrameTime;
             }
