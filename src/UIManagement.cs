@@ -425,7 +425,7 @@ public class UIManagement : MonoBehaviour
                 Debug.LogError(string.Format("Fail where! \n{0}", www.error));
             }
 
-            response = www.text;
+            response = www.isDone ? www.text : string.Empty;
             print(response);
             //解析数据
             GetData();
@@ -522,7 +522,7 @@ public class UIManagement : MonoBehaviour
             elapsedTime += Time.deltaTime;
             if (elapsedTime > 10.0f)
             {
-                break;
+                yield break;
             }
 
             yield return null;

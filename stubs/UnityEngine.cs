@@ -349,7 +349,16 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes => request.IsCompletedSuccessfully ? request.Result.Content.ReadAsByteArrayAsync().Result : new byte[0];
+        // As Unity's, reading an unfinished request throws.
+        public byte[] bytes
+        {
+            get
+            {
+                if (!request.IsCompleted)
+                    throw new InvalidOperationException("WWW is not ready downloading yet");
+                return request.IsCompletedSuccessfully ? request.Result.Content.ReadAsByteArrayAsync().Result : new byte[0];
+            }
+        }
 
         public string text => System.Text.Encoding.UTF8.GetString(bytes);
     }
