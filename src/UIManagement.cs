@@ -186,7 +186,7 @@ public class UIManagement : MonoBehaviour
         CameraFunction();
 
     }
-    //闪光 别的按钮会开始重置（开启闪光会关闭，但是显示状态还是闪光开启）
+    //闪光 别的按钮会开始重置（开启闪光会关闭）
     public void UIShangguang()
     {
         print("Shangguang");
@@ -569,6 +569,7 @@ public class UIManagement : MonoBehaviour
             result = CameraDevice.Instance.SetFlashTorchMode(false);
         }
     }
+            isFlashing = false;
 
 
 
