@@ -315,6 +315,8 @@ public class UIManagement : MonoBehaviour
                             {
                                 //无网络
                                 Debug.Log(getData.error);
+                                pwIsSaved = false;
+                                ChangeSavedImageTexture(pwIsSaved);
                             }
                             else
                             {
