@@ -569,9 +569,9 @@ public class UIManagement : MonoBehaviour
         {
             bool result;
             result = CameraDevice.Instance.SetFlashTorchMode(false);
+            isFlashing = false;
         }
     }
-            isFlashing = false;
 
 
 
@@ -600,6 +600,7 @@ public class UIManagement : MonoBehaviour
         string filename = Application.persistentDataPath + "/Screenshot" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".png";
         System.IO.File.WriteAllBytes(filename, bytes);
         Debug.Log(string.Format("截屏了一张照片: {0}", filename));
+        GameObject.Destroy(GameObject.Find("ShowRawImage").GetComponent<RawImage>().texture);
         GameObject.Find("ShowRawImage").GetComponent<RawImage>().texture = screenShot;
         GameObject.Find("ShowRawImage").GetComponent<RawImage>().enabled = true;
     }
@@ -622,6 +623,7 @@ public class UIManagement : MonoBehaviour
         camera.targetTexture = null;
         RenderTexture.active = null;
         GameObject.Destroy(rt);
+        GameObject.Destroy(GameObject.Find("ShowRawImage").GetComponent<RawImage>().texture);
         GameObject.Find("ShowRawImage").GetComponent<RawImage>().texture = screenShot;
         GameObject.Find("ShowRawImage").GetComponent<RawImage>().enabled = true;
     }
@@ -645,6 +647,7 @@ public class UIManagement : MonoBehaviour
         RenderTexture.active = null;
         GameObject.Destroy(rt);
         byte[] bytes = screenShot.EncodeToPNG();
+        GameObject.Destroy(screenShot);
         return bytes;
     }
     private int Jiami(string data)
