@@ -340,13 +340,11 @@ public class UIManagement : MonoBehaviour
     {
         if(isFlashing == true)
         {
-            bool result;
-            result = CameraDevice.Instance.SetFlashTorchMode(false);
+            CameraDevice.Instance.SetFlashTorchMode(false);
         }
         else if (isFlashing == false)
         {
-            bool result;
-            result = CameraDevice.Instance.SetFlashTorchMode(true);
+            CameraDevice.Instance.SetFlashTorchMode(true);
         }
         isFlashing = !isFlashing;
     }
@@ -567,8 +565,7 @@ public class UIManagement : MonoBehaviour
         }
         if(isFlashing==true)
         {
-            bool result;
-            result = CameraDevice.Instance.SetFlashTorchMode(false);
+            CameraDevice.Instance.SetFlashTorchMode(false);
             isFlashing = false;
         }
     }
