@@ -403,7 +403,7 @@ public class UIManagement : MonoBehaviour
         if (pwText.text.Length == 6)
         {
 
-            myPwStr = pwText.text.ToString();
+            myPwStr = pwText.text;
             www = new WWW("http://cardplay-server.example/Communication/CardPlay/VideoHandler.ashx/video/show?password="+pwText.text +"&userId="+_id);
             print("http://cardplay-server.example/Communication/CardPlay/VideoHandler.ashx/video/show?password=******&userId=" + _id);
             float elapsedTime = 0.0f;
