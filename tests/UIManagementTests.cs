@@ -8,20 +8,20 @@ using UnityEngine;
 using Vuforia;
 using Xunit;
 
-// One short test a job of ../shared/JOBS.md, through UIManagement in the scene that example/ builds.
+// One short test for each thing the camera screen does, through UIManagement in the scene that example/ builds.
 // The stand-in engine is static: the tests of this one class run one at a time.
-public class JobTests
+public class UIManagementTests
 {
     private const string ServerUrl = "http://127.0.0.1:5081";
     private readonly StringWriter output = new StringWriter();
 
     // The server's host name stays as the code writes it: the proxy setting points it at the stand-in server.
-    static JobTests()
+    static UIManagementTests()
     {
         Environment.SetEnvironmentVariable("http_proxy", ServerUrl);
     }
 
-    public JobTests()
+    public UIManagementTests()
     {
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "cardplay-tests", Guid.NewGuid().ToString());
         Console.SetOut(output);
